@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+public class Mainmenu : MonoBehaviour
+{
+   
+
+    void Start()
+    {
+      
+    }
+
+    void Update()
+    {
+       
+    }
+}

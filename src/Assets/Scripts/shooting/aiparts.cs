@@ -1,0 +1,176 @@
+using UnityEngine;
+
+
+
+
+public class aiparts : MonoBehaviour {
+
+
+
+    public GameObject[] hood;
+
+    public GameObject[] bumper;
+
+    public GameObject[] door;
+
+    public bool[] e1;
+
+    public bool dead;
+
+    public bool aim;
+
+    Motor engine;
+
+    public Sprite skulli, aimi;
+
+    public GameObject skull, canv;
+
+
+
+    // Use this for initialization
+
+    void Start () {
+
+        canv = GameObject.FindGameObjectWithTag("canv");
+
+        if(canv.GetComponent<GAMEMODS>().gamemod != 2){
+
+        int n2 = Random.Range(0, 6);
+
+        if(n2 < 3){
+
+            e1[n2] = true;
+
+        }
+
+        int n = Random.Range(3, 9);
+
+        if(n < 6){
+
+            e1[n] = true;
+
+        }
+
+        int n3 = Random.Range(6, 11);
+
+        if(n3 < 8){
+
+            e1[n3] = true;
+
+        }
+
+
+
+        for (int i = 0; i < 3; i++)  { 
+
+            if (e1[i])  {
+
+                hood[i].gameObject.SetActive(true);
+
+            } else {
+
+                hood[i].gameObject.SetActive(false);
+
+            }
+
+
+
+        }
+
+
+
+        for (int i = 3; i < 6; i++)  { 
+
+            if (e1[i])  {
+
+                bumper[i - 3].gameObject.SetActive(true);
+
+            } else {
+
+                bumper[i - 3].gameObject.SetActive(false);
+
+            }
+
+        }
+
+
+
+        for (int i = 6; i < 9; i++)  { 
+
+            if (e1[i])  {
+
+                door[i - 6 + (i - 5)].gameObject.SetActive(true);
+
+            } else {
+
+                door[i - 6 + (i - 5)].gameObject.SetActive(false);
+
+            }
+
+
+
+        }
+
+
+
+        for (int i = 6; i < 9; i++)  { 
+
+            if (e1[i])  {
+
+                door[i - 6 + (i - 6)].gameObject.SetActive(true);
+
+            } else {
+
+                door[i - 6 + (i - 6)].gameObject.SetActive(false);
+
+            }
+
+        }
+
+        }
+
+    }
+
+
+
+    // Update is called once per frame
+
+    void Update ()  {
+
+        engine = gameObject.GetComponentInChildren<Motor>();
+
+        if (engine)  {
+
+            float HP = engine.health;
+
+            if (HP <= 0)  {
+
+                gameObject.GetComponent<FollowAI>().target = null;
+                skull.gameObject.SetActive(true);
+                skull.GetComponent<SpriteRenderer>().sprite = skulli;
+                if (dead == false)  {
+
+                    canv.GetComponent<GAMEMODS>().posup();
+                    dead = true;
+
+                }
+
+            } else if (aim)  {
+
+                skull.gameObject.SetActive(true);
+
+                skull.GetComponent<SpriteRenderer>().sprite = aimi;
+
+            } else  {
+
+                skull.gameObject.SetActive(false);
+
+            }
+
+        }
+
+    }
+
+
+
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+
+
+
+
+public class monster : MonoBehaviour {
+
+    public float Defender;
+
+    public    TextMesh t1, t2;
+
+    Motor engine;
+
+    // Use this for initialization
+
+    void Start () {
+
+    }
+
+
+
+    // Update is called once per frame
+
+    void Update ()  {
+
+        engine = gameObject.GetComponentInChildren<Motor>();
+
+        if (engine)  {
+
+            float HP = engine.health;
+
+            Defender = Mathf.Floor(HP * 1000);
+
+            t1.text = string.Format("{0} / 1000", Defender);
+
+            t2.text = string.Format("{0} / 1000", Defender);
+
+        }
+
+    }
+
+}

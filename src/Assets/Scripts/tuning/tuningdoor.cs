@@ -1,0 +1,25 @@
+using UnityEngine;
+
+
+
+
+public class tuningdoor : MonoBehaviour {
+
+
+
+    // Use this for initialization
+
+    void Start () {
+
+		
+	}
+
+    
+
+    // Update is called once per frame
+
+    void Update () {
+		
+	}
+
+}
