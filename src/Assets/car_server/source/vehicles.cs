@@ -366,6 +366,7 @@ public class vehicles : MonoBehaviour
 		case 1:
 			if (newVehicle.GetComponent<carstatistica> ().s1 [(setpart * 3)] == false) {
 				playermoneycount -= newVehicle.GetComponent<carstatistica> ().h1 [(setpart * 3)];
+				PlayerPrefs.SetInt("plmoney", playermoneycount);
 			}
 			newVehicle.GetComponent<carstatistica> ().e1 [1 + (setpart * 3)] = false;
 			newVehicle.GetComponent<carstatistica> ().e1 [2 + (setpart * 3)] = false;
@@ -380,6 +381,7 @@ public class vehicles : MonoBehaviour
 		case 2:
 			if (newVehicle.GetComponent<carstatistica> ().s1 [1 + (setpart * 3)] == false) {
 				playermoneycount -= newVehicle.GetComponent<carstatistica> ().h1 [1 + (setpart * 3)];
+				PlayerPrefs.SetInt("plmoney", playermoneycount);
 			}
 			newVehicle.GetComponent<carstatistica> ().e1 [2 + (setpart * 3)] = false;
 			newVehicle.GetComponent<carstatistica> ().e1 [(setpart * 3)] = false;
@@ -394,6 +396,7 @@ public class vehicles : MonoBehaviour
 		case 3:
 			if (newVehicle.GetComponent<carstatistica> ().s1 [2 + (setpart * 3)] == false) {
 				playermoneycount -= newVehicle.GetComponent<carstatistica> ().h1 [2 + (setpart * 3)];
+				PlayerPrefs.SetInt("plmoney", playermoneycount);
 			}
 			newVehicle.GetComponent<carstatistica> ().e1 [(setpart * 3)] = false;
 			newVehicle.GetComponent<carstatistica> ().e1 [1 + (setpart * 3)] = false;
