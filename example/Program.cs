@@ -129,6 +129,8 @@ public static class Host {
 		garage.price2 = 9999;
 		garage.statam = new int[4];
 		Fill (canvas, "tuningmenu buyen buynen take rentb renttimeb header2", "buyen1 4 buyen2 4 buyen3 4 ppries 6 har 4");
+		foreach (GameObject part in garage.buyen1.Concat (garage.buyen2).Concat (garage.buyen3).Concat (garage.ppries.Select (p => p.gameObject)))
+			part.transform.parent = garage.tuningmenu.transform;
 	}
 
 	static void Race () {
