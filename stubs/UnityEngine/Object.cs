@@ -133,7 +133,6 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();

@@ -21,7 +21,6 @@ namespace UnityEngine
             return d.magnitude <= maxDistanceDelta ? target : current + d * (maxDistanceDelta / d.magnitude);
         }
         internal N.Vector3 N => new N.Vector3(x, y, z);
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Quaternion
