@@ -73,14 +73,14 @@ namespace UnityEngine
         internal static MethodInfo Method(Type type, string name)
         {
             if (!methods.TryGetValue((type, name), out var m))
-                methods[(type, name)] = m = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                methods[(type, name)] = m = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             return m;
         }
 
         // Calls a script's magic method, if it has one, while its object is alive and active; its exceptions go to the log.
         public static void Call(Component c, string name, params object[] args)
         {
-            var m = args.Length == 0 ? Method(c.GetType(), name) : c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var m = Method(c.GetType(), name);
             if (m == null || !c || !c.gameObject.activeInHierarchy)
                 return;
             try { m.Invoke(c, args); }
