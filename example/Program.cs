@@ -114,7 +114,6 @@ public static class Host {
 		GameObject canvas = new GameObject (name);
 		Settings settings = canvas.AddComponent<Settings> ();
 		settings.musicpref = musicprefab;
-		settings.mus = true;
 		canvas.AddComponent<Adds> ();
 		return canvas;
 	}

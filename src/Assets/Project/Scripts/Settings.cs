@@ -56,6 +56,8 @@ public class Settings : MonoBehaviour {
 				mv.gameObject.SetActive (true);
 				mx.gameObject.SetActive (false);
 			}
+		} else {
+			mus = true;
 		}
 
 		soundch = PlayerPrefsX.GetBool ("soundchsave");
