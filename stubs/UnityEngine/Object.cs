@@ -15,10 +15,10 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => o is object && !o.destroyed && !(o is Component c && c.gameObject.destroyed);
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var map = new Dictionary<Object, Object>();
-            var copy = Clone((GameObject)original, null, map);
+            var copy = Clone(original as GameObject, null, map);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
@@ -26,7 +26,7 @@ namespace UnityEngine
                 if (pair.Key is Component from && !(from is Transform))
                     foreach (var f in Fields(from.GetType()))
                         f.SetValue(pair.Value, Map(f.GetValue(from), map));
-            return copy;
+            return copy as T;
         }
 
         static GameObject Clone(GameObject from, Transform parent, Dictionary<Object, Object> map)

@@ -135,23 +135,23 @@ public class GAMEMODS : MonoBehaviour
 
         if (gamemod == 0)
         {
-            currentenemyone = (GameObject)Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint1, Quaternion.Euler(spawnRot1));
-            currentenemytwo = (GameObject)Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint2, Quaternion.Euler(spawnRot2));
-            currentenemythree = (GameObject)Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint3, Quaternion.Euler(spawnRot3));
+            currentenemyone = Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint1, Quaternion.Euler(spawnRot1));
+            currentenemytwo = Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint2, Quaternion.Euler(spawnRot2));
+            currentenemythree = Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint3, Quaternion.Euler(spawnRot3));
         }
 
         if (gamemod == 1)
         {
-            currentenemyone = (GameObject)Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint1, Quaternion.Euler(spawnRot1));
-            currentenemytwo = (GameObject)Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint2, Quaternion.Euler(spawnRot2));
-            currentenemythree = (GameObject)Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint3, Quaternion.Euler(spawnRot3));
+            currentenemyone = Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint1, Quaternion.Euler(spawnRot1));
+            currentenemytwo = Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint2, Quaternion.Euler(spawnRot2));
+            currentenemythree = Instantiate(AIvehicles[Random.Range(0, 5)], spawnPoint3, Quaternion.Euler(spawnRot3));
             trig.gameObject.SetActive(true);
 
         }
 
         if (gamemod == 2)
         {
-            enemyboss = (GameObject)Instantiate(enemyboss, spawnPoint4, Quaternion.Euler(spawnRot4));
+            enemyboss = Instantiate(enemyboss, spawnPoint4, Quaternion.Euler(spawnRot4));
         }
 
         StartCoroutine(counter());
@@ -376,10 +376,10 @@ public class GAMEMODS : MonoBehaviour
             if (transp2 >= 255)
             {
                 transp2 = 255;
-                timeim.color = new Color32(255, 255, 255, (byte)255);
-                scullim.color = new Color32(255, 255, 255, (byte)255);
-                cupim.color = new Color32(255, 255, 255, (byte)255);
-                endtext.color = new Color32(255, 255, 255, (byte)255);
+                timeim.color = new Color32(255, 255, 255, 255);
+                scullim.color = new Color32(255, 255, 255, 255);
+                cupim.color = new Color32(255, 255, 255, 255);
+                endtext.color = new Color32(255, 255, 255, 255);
 
                 darc2 = 3;
             }
@@ -392,10 +392,10 @@ public class GAMEMODS : MonoBehaviour
             if (transp2 <= 0)
             {
                 transp2 = 0;
-                timeim.color = new Color32(255, 255, 255, (byte)0);
-                scullim.color = new Color32(255, 255, 255, (byte)0);
-                cupim.color = new Color32(255, 255, 255, (byte)0);
-                endtext.color = new Color32(255, 255, 255, (byte)0);
+                timeim.color = new Color32(255, 255, 255, 0);
+                scullim.color = new Color32(255, 255, 255, 0);
+                cupim.color = new Color32(255, 255, 255, 0);
+                endtext.color = new Color32(255, 255, 255, 0);
 
                 darc2 = 3;
             }
@@ -407,14 +407,14 @@ public class GAMEMODS : MonoBehaviour
             if (transp >= 255)
             {
                 transp = 255;
-                blackscr.color = new Color32(255, 255, 255, (byte)255);
+                blackscr.color = new Color32(255, 255, 255, 255);
 
                 darc = 3;
             }
             if (transp <= 0)
             {
                 transp = 0;
-                blackscr.color = new Color32(255, 255, 255, (byte)0);
+                blackscr.color = new Color32(255, 255, 255, 0);
                 darc = 3;
             }
         }

@@ -11,7 +11,7 @@ public class VehicleMenu : MonoBehaviour {
 
 	void Awake () {
 		GameObject[] cars = Resources.LoadAll<GameObject> ("cars");
-		newVehicle = (GameObject)Instantiate (cars [PlayerPrefs.GetInt ("carsave")], spawnPoint, Quaternion.LookRotation (spawnRot, GlobalControl.worldUpDir));
+		newVehicle = Instantiate (cars [PlayerPrefs.GetInt ("carsave")], spawnPoint, Quaternion.LookRotation (spawnRot, GlobalControl.worldUpDir));
 		vp = newVehicle.GetComponent<VehicleParent> ();
 	}
 

@@ -206,7 +206,7 @@ public class vehicles : MonoBehaviour
 		}
 
 		if (resourceName != string.Empty)
-		{cars = (GameObject[]) Resources.LoadAll<GameObject>("cars");}
+		{cars = Resources.LoadAll<GameObject>("cars");}
 
 		if (garagemenu == true) {
 			for (int i = 0; i < 4; i++) {
@@ -431,7 +431,7 @@ public class vehicles : MonoBehaviour
 						} else if (currentcar > cars.Length - 1) {
 								currentcar = 0;
 						}
-				newVehicle = (GameObject)Instantiate (cars [currentcar], spawnPoint, Quaternion.LookRotation (spawnRot, GlobalControl.worldUpDir));
+				newVehicle = Instantiate (cars [currentcar], spawnPoint, Quaternion.LookRotation (spawnRot, GlobalControl.worldUpDir));
 						yield return new WaitForSeconds (0.5f);
 						spawned = true;
 				}
@@ -448,7 +448,7 @@ public class vehicles : MonoBehaviour
 								currentcar = 0;
 						}
 			
-			newVehicle = (GameObject)Instantiate (cars [currentcar], spawnPoint, Quaternion.LookRotation (spawnRot, GlobalControl.worldUpDir));
+			newVehicle = Instantiate (cars [currentcar], spawnPoint, Quaternion.LookRotation (spawnRot, GlobalControl.worldUpDir));
 						yield return new WaitForSeconds (0.5f);
 						spawned = true;
 				}
@@ -459,11 +459,11 @@ public class vehicles : MonoBehaviour
 						Destroy (GameObject.FindWithTag ("Player"));
 				}
 				if (resourceName != string.Empty) {
-						cars = (GameObject[])Resources.LoadAll<GameObject> ("cars");
+						cars = Resources.LoadAll<GameObject> ("cars");
 				}
 		currentcar = PlayerPrefs.GetInt ("carsave");
 			
-				newVehicle = (GameObject)Instantiate (cars [currentcar], spawnPoint, Quaternion.LookRotation (spawnRot, GlobalControl.worldUpDir));
+				newVehicle = Instantiate (cars [currentcar], spawnPoint, Quaternion.LookRotation (spawnRot, GlobalControl.worldUpDir));
 				yield return new WaitForSeconds (0.5f);
 				spawned = true;
 		}
