@@ -646,8 +646,7 @@ public class GAMEMODS : MonoBehaviour
             playermoney = playermoney + cahshgame;
 
             TOTALt.text = string.Format("TOTAL CASH: {0}", playermoney);
-            int intplaymoney = (int)playermoney;
-            PlayerPrefs.SetInt("plmoney", intplaymoney);
+            PlayerPrefs.SetInt("plmoney", (int)playermoney);
              b1.gameObject.SetActive(true);
              b01.gameObject.SetActive(false);
 

@@ -34,14 +34,12 @@ public class Loock_tow : MonoBehaviour
 		{
 			if (GetComponentInParent<VehicleParent>().groundedWheels <= 0)
 			{
-				float step = 20 * Time.deltaTime;
-				transform.localPosition = Vector3.MoveTowards(transform.localPosition, pos, step);
+				transform.localPosition = Vector3.MoveTowards(transform.localPosition, pos, 20 * Time.deltaTime);
 			}
 
 			else
 			{
-				float step = 20 * Time.deltaTime;
-				transform.localPosition = Vector3.MoveTowards(transform.localPosition, pos1, step);
+				transform.localPosition = Vector3.MoveTowards(transform.localPosition, pos1, 20 * Time.deltaTime);
 			}
 		}
 	}

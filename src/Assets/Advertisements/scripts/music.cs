@@ -17,8 +17,7 @@ public class music : MonoBehaviour {
 		
 		GetComponent<AudioSource> ().loop = false;
 		DontDestroyOnLoad (this);
-		bool musscheckbox = PlayerPrefsX.GetBool ("musschsave");
-		if (musscheckbox == false) {
+		if (PlayerPrefsX.GetBool ("musschsave") == false) {
 			isPlaying = true;
 			Debug.Log("START isPlaying = true");}
 	}
@@ -49,8 +48,7 @@ public class music : MonoBehaviour {
 			audio.clip = mus[Random.Range(0, mus.Length)];
 			audio.Play();
 			
-			float time = audio.clip.length;
-			Invoke("playRandomMusic", time);
+			Invoke("playRandomMusic", audio.clip.length);
 		}
 	}
 }

@@ -141,9 +141,7 @@ public class aiparts : MonoBehaviour {
 
         if (engine)  {
 
-            float HP = engine.health;
-
-            if (HP <= 0)  {
+            if (engine.health <= 0)  {
 
                 gameObject.GetComponent<FollowAI>().target = null;
                 skull.gameObject.SetActive(true);

@@ -28,9 +28,7 @@ public class monster : MonoBehaviour {
 
         if (engine)  {
 
-            float HP = engine.health;
-
-            Defender = Mathf.Floor(HP * 1000);
+            Defender = Mathf.Floor(engine.health * 1000);
 
             t1.text = string.Format("{0} / 1000", Defender);
 

@@ -108,13 +108,7 @@ public class carstatistica : MonoBehaviour {
 
         hh = PlayerPrefs.GetString("hhr");
 
-        System.DateTime oldD = System.Convert.ToDateTime(hh);
-
-        System.DateTime newD = System.DateTime.Now;
-
-
-
-        System.TimeSpan Diff = newD.Subtract(oldD);
+        System.TimeSpan Diff = System.DateTime.Now.Subtract(System.Convert.ToDateTime(hh));
 
         difM = 59 - Diff.Minutes;
 

@@ -265,8 +265,7 @@ public class vehicles : MonoBehaviour
 					take.gameObject.SetActive (true);
 					renttimeb.gameObject.SetActive (true);
 
-					string timerent = string.Format("{0}:{1}", newVehicle.GetComponent<carstatistica>().difM, newVehicle.GetComponent<carstatistica>().difS);
-					timerentt.text = timerent;
+					timerentt.text = string.Format("{0}:{1}", newVehicle.GetComponent<carstatistica>().difM, newVehicle.GetComponent<carstatistica>().difS);
 					price.text = "TAKE";
 				}
 			}
