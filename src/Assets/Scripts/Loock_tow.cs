@@ -6,8 +6,8 @@ public class Loock_tow : MonoBehaviour
 	public Transform target;
 
 	public Transform looker;
-	Vector3 pos;
-	Vector3 pos1;
+	Vector3 airpos;
+	Vector3 groundpos;
 
 	public float Xspeed = 10;
 	public float Yspeed = 10;
@@ -18,10 +18,10 @@ public class Loock_tow : MonoBehaviour
 		if (GetComponentInParent<VehicleParent>() != null)
 		{
 
-			pos = transform.localPosition;
-			pos.y = -pos.y - 1;
+			airpos = transform.localPosition;
+			airpos.y = -airpos.y - 1;
 
-			pos1 = transform.localPosition;
+			groundpos = transform.localPosition;
 		}
 	}
 
@@ -34,12 +34,12 @@ public class Loock_tow : MonoBehaviour
 		{
 			if (GetComponentInParent<VehicleParent>().groundedWheels <= 0)
 			{
-				transform.localPosition = Vector3.MoveTowards(transform.localPosition, pos, 20 * Time.deltaTime);
+				transform.localPosition = Vector3.MoveTowards(transform.localPosition, airpos, 20 * Time.deltaTime);
 			}
 
 			else
 			{
-				transform.localPosition = Vector3.MoveTowards(transform.localPosition, pos1, 20 * Time.deltaTime);
+				transform.localPosition = Vector3.MoveTowards(transform.localPosition, groundpos, 20 * Time.deltaTime);
 			}
 		}
 	}

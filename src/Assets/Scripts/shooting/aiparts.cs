@@ -35,27 +35,27 @@ public class aiparts : MonoBehaviour {
 
         if(canv.GetComponent<GAMEMODS>().gamemod != 2){
 
-        int n2 = Random.Range(0, 6);
+        int hoodpart = Random.Range(0, 6);
 
-        if(n2 < 3){
+        if(hoodpart < 3){
 
-            e1[n2] = true;
-
-        }
-
-        int n = Random.Range(3, 9);
-
-        if(n < 6){
-
-            e1[n] = true;
+            e1[hoodpart] = true;
 
         }
 
-        int n3 = Random.Range(6, 11);
+        int bumperpart = Random.Range(3, 9);
 
-        if(n3 < 8){
+        if(bumperpart < 6){
 
-            e1[n3] = true;
+            e1[bumperpart] = true;
+
+        }
+
+        int doorpart = Random.Range(6, 11);
+
+        if(doorpart < 8){
+
+            e1[doorpart] = true;
 
         }
 
