@@ -36,13 +36,13 @@ public class GAMEMODS : MonoBehaviour
 
     public float transite;
 
-    public UnityEngine.UI.Text timeText;
+    public Text timeText;
 
     public Text WINt; public GameObject hud;
     public Image blackscr;
     public int darc;
 
-    public UnityEngine.UI.Text POSITIONt;
+    public Text POSITIONt;
 
     public Text DAMAGEt;
 
@@ -166,14 +166,14 @@ public class GAMEMODS : MonoBehaviour
         {
             if (gamemod == 1 || gamemod == 0)
             {
-                targetplayer.GetComponent<Rigidbody>().velocity = new Vector3(0,0,0);
-                currentenemyone.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
-                currentenemytwo.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
-                currentenemythree.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+                targetplayer.GetComponent<Rigidbody>().velocity = Vector3.zero;
+                currentenemyone.GetComponent<Rigidbody>().velocity = Vector3.zero;
+                currentenemytwo.GetComponent<Rigidbody>().velocity = Vector3.zero;
+                currentenemythree.GetComponent<Rigidbody>().velocity = Vector3.zero;
             }
             if (gamemod == 2)
             {
-                enemyboss.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+                enemyboss.GetComponent<Rigidbody>().velocity = Vector3.zero;
             }
 
 
@@ -330,14 +330,14 @@ public class GAMEMODS : MonoBehaviour
         }
         if (spawned == true && end == true)
         {
-            targetplayer.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+            targetplayer.GetComponent<Rigidbody>().velocity = Vector3.zero;
             spawnPoint5.y = targetplayer.transform.position.y;
             targetplayer.transform.position = spawnPoint5;
         }
 
         if (spawned == true && end == false)
         {
-            targetplayer.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+            targetplayer.GetComponent<Rigidbody>().velocity = Vector3.zero;
             spawnPoint5.y = targetplayer.transform.position.y;
             targetplayer.GetComponent<Rigidbody>().isKinematic = true;
         }
